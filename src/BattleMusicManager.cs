@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Plays the clips in order and wraps to the first when the last one finishes.
+/// </summary>
+public class BattleMusicManager : MonoBehaviour
+{
+    /// <summary>
+    /// Sets where the index wraps, so it must not be more than music.Length.
+    /// </summary>
+    public int size;
+    public AudioClip[] music;
+    public int index;
+
+    private AudioSource musicSource;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        musicSource = GetComponent<AudioSource>();
+        musicSource.clip = music[index];
+        musicSource.Play();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // isPlaying is also false while the app is paused or unfocused, which would move to the
+        // next clip as well.
+        if (musicSource.isPlaying == false)
+        {
+            index++;
+            if (index == size)
+            {
+                index = 0;
+            }
+            musicSource.clip = music[index];
+            musicSource.Play();
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class rotate : MonoBehaviour
+{
+    public bool rot;
+
+    /// <summary>
+    /// The target is 180 degrees about Y, whatever the field name says.
+    /// </summary>
+    Quaternion Angle_90 = Quaternion.Euler(0f, 180.0f, 0f);
+
+    public Quaternion currentAngle;
+    public float speed = 0.1f;
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+    void FixedUpdate()
+    {
+        if (Input.GetKeyDown("space"))
+        {
+            rot = true;
+        }
+
+        if (rot)
+        {
+            // Slerp moves a fixed fraction toward the target each step, easing in. rot is never
+            // reset.
+            transform.rotation = Quaternion.Slerp(transform.rotation, Angle_90, speed);
+        }
+    }
+}
