@@ -11,9 +11,8 @@ public class TowerDetail : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        TextHpTower.text = hp.ToString();
-        // The text is set before the clamp, so a negative hp shows for one frame.
         if (hp < 0)
             hp = 0;
+        TextHpTower.text = hp.ToString();
     }
 }
