@@ -59,14 +59,11 @@ namespace UnityEngine
 
             if (MouseOver != mouseWasOver)
             {
-                if (mouseWasOver != null)
-                    SendAll(mouseWasOver.components.OfType<MonoBehaviour>().ToList(), "OnMouseExit");
+                SendMouse(mouseWasOver, "OnMouseExit");
                 mouseWasOver = MouseOver;
-                if (MouseOver != null)
-                    SendAll(MouseOver.components.OfType<MonoBehaviour>().ToList(), "OnMouseEnter");
+                SendMouse(MouseOver, "OnMouseEnter");
             }
-            if (MouseOver != null)
-                SendAll(MouseOver.components.OfType<MonoBehaviour>().ToList(), "OnMouseOver");
+            SendMouse(MouseOver, "OnMouseOver");
 
             SendAll(Behaviours(), "Update");
 
@@ -133,6 +130,12 @@ namespace UnityEngine
                     LogException(e.InnerException, behaviour, message);
                 }
             }
+        }
+
+        static void SendMouse(GameObject gameObject, string message)
+        {
+            if (gameObject != null)
+                SendAll(gameObject.components.OfType<MonoBehaviour>().ToList(), message);
         }
 
         static MethodInfo Message(Type type, string message)
