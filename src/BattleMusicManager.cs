@@ -25,9 +25,9 @@ public class BattleMusicManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // isPlaying is also false while the app is paused or unfocused, which would move to the
-        // next clip as well.
-        if (musicSource.isPlaying == false)
+        // isPlaying is also false while the app is paused or unfocused, so the next clip only
+        // comes while the app has focus.
+        if (musicSource.isPlaying == false && Application.isFocused)
         {
             index++;
             if (index == size)

@@ -211,10 +211,12 @@ public class DamageUpSpell : MonoBehaviour
             if (this.transform.parent.name == "center" && PlayerBoardCenter.IsEmpty == true)
             {
                 // When the buffed lane empties, an empty placeholder is put in the slot and the
-                // slot is marked empty. The spell is then removed, so the buff ends with its card.
+                // slot is marked empty. The spell is then removed, so the buff ends with its card,
+                // and disabled, as a later fixed step in this frame would add another placeholder.
                 Instantiate(emptyCard, parent.transform.position, emptyCard.transform.rotation, parent.transform);
                 parent.GetComponent<DropZone3D_ForBaf>().IsEmpty = true;
                 Destroy(this.gameObject);
+                this.enabled = false;
             }
 
             if (this.transform.parent.name == "left 1" && PlayerBoardLeft1.IsEmpty == true)
@@ -222,6 +224,7 @@ public class DamageUpSpell : MonoBehaviour
                 Instantiate(emptyCard, parent.transform.position, emptyCard.transform.rotation, parent.transform);
                 parent.GetComponent<DropZone3D_ForBaf>().IsEmpty = true;
                 Destroy(this.gameObject);
+                this.enabled = false;
             }
 
             if (this.transform.parent.name == "left 2" && PlayerBoardLeft2.IsEmpty == true)
@@ -229,6 +232,7 @@ public class DamageUpSpell : MonoBehaviour
                 Instantiate(emptyCard, parent.transform.position, emptyCard.transform.rotation, parent.transform);
                 parent.GetComponent<DropZone3D_ForBaf>().IsEmpty = true;
                 Destroy(this.gameObject);
+                this.enabled = false;
             }
 
             if (this.transform.parent.name == "right 1" && PlayerBoardRight1.IsEmpty == true)
@@ -236,6 +240,7 @@ public class DamageUpSpell : MonoBehaviour
                 Instantiate(emptyCard, parent.transform.position, emptyCard.transform.rotation, parent.transform);
                 parent.GetComponent<DropZone3D_ForBaf>().IsEmpty = true;
                 Destroy(this.gameObject);
+                this.enabled = false;
             }
 
             if (this.transform.parent.name == "right 2" && PlayerBoardRight2.IsEmpty == true)
@@ -243,6 +248,7 @@ public class DamageUpSpell : MonoBehaviour
                 Instantiate(emptyCard, parent.transform.position, emptyCard.transform.rotation, parent.transform);
                 parent.GetComponent<DropZone3D_ForBaf>().IsEmpty = true;
                 Destroy(this.gameObject);
+                this.enabled = false;
             }
         }
         else
@@ -254,6 +260,7 @@ public class DamageUpSpell : MonoBehaviour
                 Instantiate(emptyCardEnemy, parent.transform.position, emptyCardEnemy.transform.rotation, parent.transform);
                 parent.GetComponent<EnemyZoneBaf>().IsEmpty = true;
                 Destroy(this.gameObject);
+                this.enabled = false;
             }
 
             if (this.transform.parent.name == "left 1" && EnemyBoardLeft1.IsEmpty == true)
@@ -261,6 +268,7 @@ public class DamageUpSpell : MonoBehaviour
                 Instantiate(emptyCardEnemy, parent.transform.position, emptyCardEnemy.transform.rotation, parent.transform);
                 parent.GetComponent<EnemyZoneBaf>().IsEmpty = true;
                 Destroy(this.gameObject);
+                this.enabled = false;
             }
 
             if (this.transform.parent.name == "left 2" && EnemyBoardLeft2.IsEmpty == true)
@@ -268,6 +276,7 @@ public class DamageUpSpell : MonoBehaviour
                 Instantiate(emptyCardEnemy, parent.transform.position, emptyCardEnemy.transform.rotation, parent.transform);
                 parent.GetComponent<EnemyZoneBaf>().IsEmpty = true;
                 Destroy(this.gameObject);
+                this.enabled = false;
             }
 
             if (this.transform.parent.name == "right 1" && EnemyBoardRight1.IsEmpty == true)
@@ -275,6 +284,7 @@ public class DamageUpSpell : MonoBehaviour
                 Instantiate(emptyCardEnemy, parent.transform.position, emptyCardEnemy.transform.rotation, parent.transform);
                 parent.GetComponent<EnemyZoneBaf>().IsEmpty = true;
                 Destroy(this.gameObject);
+                this.enabled = false;
             }
 
             if (this.transform.parent.name == "right 2" && EnemyBoardRight2.IsEmpty == true)
@@ -282,6 +292,7 @@ public class DamageUpSpell : MonoBehaviour
                 Instantiate(emptyCardEnemy, parent.transform.position, emptyCardEnemy.transform.rotation, parent.transform);
                 parent.GetComponent<EnemyZoneBaf>().IsEmpty = true;
                 Destroy(this.gameObject);
+                this.enabled = false;
             }
         }
     }

@@ -28,10 +28,12 @@ public class DestroyedCard : MonoBehaviour
             if (cardDetails.hp <= 0)
             {
                 // The placeholder goes in before Destroy, and the slot is flagged empty, so the
-                // board is never left without a card.
+                // board is never left without a card. Disabled too, as Destroy waits for the frame's
+                // end and a later fixed step in this frame would add another placeholder.
                 Instantiate(emptyCard, parent.transform.position, emptyCard.transform.rotation, parent.transform);
                 parent.GetComponent<DropZone3D>().IsEmpty = true;
                 Destroy(gameObject);
+                enabled = false;
             }
         }
         else
@@ -41,6 +43,7 @@ public class DestroyedCard : MonoBehaviour
                 Instantiate(emptyCardEnemy, parent.transform.position, emptyCardEnemy.transform.rotation, parent.transform);
                 parent.GetComponent<EnemyZone>().IsEmpty = true;
                 Destroy(gameObject);
+                enabled = false;
             }
         }
     }

@@ -172,32 +172,37 @@ public class HpUpSpell : MonoBehaviour
                 // Marks the buff slot empty so another spell can be dropped there.
                 parent.GetComponent<DropZone3D_ForBaf>().IsEmpty = true;
                 // Destroy takes effect at the end of the frame, so later checks in this step still
-                // run on this object.
+                // run on this object; disabled, it gets no later fixed step in this frame.
                 Destroy(gameObject); // And destorying this bafuf card
+                enabled = false;
             }
             if (transform.parent.name == "left 1" && PlayerBoardLeft1.IsEmpty)
             {
                 Instantiate(emptyCard, parent.transform.position, emptyCard.transform.rotation, parent.transform);
                 parent.GetComponent<DropZone3D_ForBaf>().IsEmpty = true;
                 Destroy(gameObject);
+                enabled = false;
             }
             if (transform.parent.name == "left 2" && PlayerBoardLeft2.IsEmpty)
             {
                 Instantiate(emptyCard, parent.transform.position, emptyCard.transform.rotation, parent.transform);
                 parent.GetComponent<DropZone3D_ForBaf>().IsEmpty = true;
                 Destroy(gameObject);
+                enabled = false;
             }
             if (transform.parent.name == "right 1" && PlayerBoardRight1.IsEmpty)
             {
                 Instantiate(emptyCard, parent.transform.position, emptyCard.transform.rotation, parent.transform);
                 parent.GetComponent<DropZone3D_ForBaf>().IsEmpty = true;
                 Destroy(gameObject);
+                enabled = false;
             }
             if (transform.parent.name == "right 2" && PlayerBoardRight2.IsEmpty)
             {
                 Instantiate(emptyCard, parent.transform.position, emptyCard.transform.rotation, parent.transform);
                 parent.GetComponent<DropZone3D_ForBaf>().IsEmpty = true;
                 Destroy(gameObject);
+                enabled = false;
             }
         }
         else
@@ -208,30 +213,35 @@ public class HpUpSpell : MonoBehaviour
                 Instantiate(emptyCardEnemy, parent.transform.position, emptyCardEnemy.transform.rotation, parent.transform);
                 parent.GetComponent<EnemyZoneBaf>().IsEmpty = true;
                 Destroy(gameObject);
+                enabled = false;
             }
             if (transform.parent.name == "left 1" && EnemyBoardLeft1.IsEmpty)
             {
                 Instantiate(emptyCardEnemy, parent.transform.position, emptyCardEnemy.transform.rotation, parent.transform);
                 parent.GetComponent<EnemyZoneBaf>().IsEmpty = true;
                 Destroy(gameObject);
+                enabled = false;
             }
             if (transform.parent.name == "left 2" && EnemyBoardLeft2.IsEmpty)
             {
                 Instantiate(emptyCardEnemy, parent.transform.position, emptyCardEnemy.transform.rotation, parent.transform);
                 parent.GetComponent<EnemyZoneBaf>().IsEmpty = true;
                 Destroy(gameObject);
+                enabled = false;
             }
             if (transform.parent.name == "right 1" && EnemyBoardRight1.IsEmpty)
             {
                 Instantiate(emptyCardEnemy, parent.transform.position, emptyCardEnemy.transform.rotation, parent.transform);
                 parent.GetComponent<EnemyZoneBaf>().IsEmpty = true;
                 Destroy(gameObject);
+                enabled = false;
             }
             if (transform.parent.name == "right 2" && EnemyBoardRight2.IsEmpty)
             {
                 Instantiate(emptyCardEnemy, parent.transform.position, emptyCardEnemy.transform.rotation, parent.transform);
                 parent.GetComponent<EnemyZoneBaf>().IsEmpty = true;
                 Destroy(gameObject);
+                enabled = false;
             }
         }
     }

@@ -16,13 +16,16 @@ public class rotate : MonoBehaviour
     {
         
     }
-    void FixedUpdate()
+    // Input is read once a frame: a fixed step may run several times in a frame, or not at all.
+    void Update()
     {
         if (Input.GetKeyDown("space"))
         {
             rot = true;
         }
-
+    }
+    void FixedUpdate()
+    {
         if (rot)
         {
             // Slerp moves a fixed fraction toward the target each step, easing in. rot is never

@@ -176,7 +176,8 @@ public class BattleTests : Play
     {
         // Seed 2: the Magic enemy places a Wizard, damage 6, on left 1.
         Load(1, 2);
-        Run("click Alliance", "wait 5", "drag 0 player/left 1", "drag 3 player Baf/left 1", "click Fight", "wait 1.1");
+        // At time scale 3 the card dies in a frame of three fixed steps and still leaves one placeholder a slot.
+        Run("click Alliance", "wait 5", "drag 0 player/left 1", "drag 3 player Baf/left 1", "slide Time Scale 3", "click Fight", "wait 0.4", "slide Time Scale 1");
 
         Assert.Equal("EmptyCard", Card("player/left 1").tag);
         Assert.True(At("player/left 1").GetComponent<DropZone3D>().IsEmpty);
@@ -186,6 +187,14 @@ public class BattleTests : Play
 
         Run("wait 5", "drag 0 player/left 1");
         Assert.Equal("HabitantCard", Card("player/left 1").tag);
+
+        // Seed 7 deals an HpUp fifth, fourth once the first card is played; its card dies the same way.
+        Load(1, 7);
+        Run("click Alliance", "wait 5", "drag 0 player/right 1", "drag 3 player Baf/right 1", "slide Time Scale 3");
+        Card("player/right 1").GetComponent<CardInfo>().hp = 0;
+        Run("wait 0.1");
+        Assert.Equal("EmptyCard", Card("player Baf/right 1").tag);
+        Assert.Equal(2, At("player Baf/right 1").transform.childCount + At("player/right 1").transform.childCount);
     }
 
     [Fact]

@@ -112,6 +112,13 @@ public class MenuTests : Play
         Assert.True(System.Math.Abs(rotation.y) > 0.999f);
         Assert.Equal(0f, rotation.x);
         Assert.Equal(0f, rotation.z);
+
+        // At time scale 0.5 a fixed step runs every other frame; a press between them still counts.
+        Load(0, 1);
+        Run("wait 1");
+        Time.timeScale = 0.5f;
+        Run("key space", "wait 4");
+        Assert.True(System.Math.Abs(At("Logo").transform.rotation.y) > 0.999f);
     }
 
     [Fact]

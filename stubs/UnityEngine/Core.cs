@@ -128,6 +128,9 @@ namespace UnityEngine
     public static class Application
     {
         public static void Quit() => Engine.HasQuit = true;
+
+        /// <summary>The host has no window to lose focus.</summary>
+        public static bool isFocused => true;
     }
 
     public class WaitForSeconds

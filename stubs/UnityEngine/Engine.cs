@@ -77,6 +77,7 @@ namespace UnityEngine
             keysDown.Clear();
             foreach (GameObject gameObject in destroyQueue)
             {
+                gameObject.destroyed = true;
                 if (gameObject.transform.parent != null)
                     gameObject.transform.parent.children.Remove(gameObject.transform);
                 roots.Remove(gameObject);
@@ -112,12 +113,13 @@ namespace UnityEngine
         static List<MonoBehaviour> Behaviours() => ActiveObjects().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 
         // Messages are found by name, public or private. Start goes once to a behaviour that has not
-        // started; the others only to started ones. Inactive and destroyed objects get none.
+        // started; the others only to started ones. Inactive and destroyed objects, and disabled
+        // behaviours, get none.
         static void SendAll(List<MonoBehaviour> behaviours, string message)
         {
             foreach (MonoBehaviour behaviour in behaviours)
             {
-                if (!behaviour.gameObject.activeInHierarchy || behaviour.started != (message != "Start"))
+                if (!behaviour.gameObject.activeInHierarchy || !behaviour.enabled || behaviour.started != (message != "Start"))
                     continue;
                 behaviour.started = true;
                 MethodInfo method = Message(behaviour.GetType(), message);

@@ -53,12 +53,11 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Takes effect at the end of the frame: until then the object stays in the hierarchy.</summary>
+        /// <summary>Takes effect at the end of the frame: until then the object stays in the hierarchy and gets its messages.</summary>
         public static void Destroy(Object obj)
         {
-            if (obj is GameObject gameObject && !gameObject.destroyed)
+            if (obj is GameObject gameObject && !Engine.destroyQueue.Contains(gameObject))
             {
-                gameObject.destroyed = true;
                 Engine.destroyQueue.Add(gameObject);
             }
         }
@@ -175,6 +174,9 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool started;
+
+        /// <summary>A disabled behaviour gets no messages.</summary>
+        public bool enabled = true;
 
         /// <summary>Runs the coroutine up to its first yield at once.</summary>
         public void StartCoroutine(IEnumerator routine) => Engine.Step(new Engine.Routine { owner = this, body = routine });
