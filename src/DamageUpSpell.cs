@@ -60,7 +60,7 @@ public class DamageUpSpell : MonoBehaviour
         // Baf" or "enemy Baf") selects the side.
         parent = this.transform.parent.gameObject;
 
-        if (parent.transform.gameObject.transform.parent.gameObject.name == "player Baf")
+        if (parent.transform.parent.name == "player Baf")
         {
             // Lane children use the same 0 to 4 order as in Fight: center, left 1, left 2, right
             // 1, right 2.
@@ -131,14 +131,14 @@ public class DamageUpSpell : MonoBehaviour
 
         // A grandparent with any other name assigns nothing here, leaving every lane reference
         // null.
-        if (parent.transform.gameObject.transform.parent.gameObject.name == "enemy Baf")
+        if (parent.transform.parent.name == "enemy Baf")
         {
             EnemyBoard = GameObject.Find("enemy");
 
             if (this.transform.parent.name == "center")
             {
                 EnemyBoardCenter = EnemyBoard.transform.GetChild(0).gameObject.GetComponent<EnemyZone>();
-                EnemyBoardCenterCard = EnemyBoardCenter.gameObject.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
+                EnemyBoardCenterCard = EnemyBoardCenter.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
 
                 if (EnemyBoardCenterCard.gameObject.tag != "WallCard")
                 {
@@ -150,7 +150,7 @@ public class DamageUpSpell : MonoBehaviour
             if (this.transform.parent.name == "left 1")
             {
                 EnemyBoardLeft1 = EnemyBoard.transform.GetChild(1).gameObject.GetComponent<EnemyZone>();
-                EnemyBoardLeft1Card = EnemyBoardLeft1.gameObject.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
+                EnemyBoardLeft1Card = EnemyBoardLeft1.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
 
                 if (EnemyBoardLeft1Card.gameObject.tag != "WallCard")
                 {
@@ -162,7 +162,7 @@ public class DamageUpSpell : MonoBehaviour
             if (this.transform.parent.name == "left 2")
             {
                 EnemyBoardLeft2 = EnemyBoard.transform.GetChild(2).gameObject.GetComponent<EnemyZone>();
-                EnemyBoardLeft2Card = EnemyBoardLeft2.gameObject.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
+                EnemyBoardLeft2Card = EnemyBoardLeft2.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
 
                 if (EnemyBoardLeft2Card.gameObject.tag != "WallCard")
                 {
@@ -174,7 +174,7 @@ public class DamageUpSpell : MonoBehaviour
             if (this.transform.parent.name == "right 1")
             {
                 EnemyBoardRight1 = EnemyBoard.transform.GetChild(3).gameObject.GetComponent<EnemyZone>();
-                EnemyBoardRight1Card = EnemyBoardRight1.gameObject.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
+                EnemyBoardRight1Card = EnemyBoardRight1.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
 
                 if (EnemyBoardRight1Card.gameObject.tag != "WallCard")
                 {
@@ -186,7 +186,7 @@ public class DamageUpSpell : MonoBehaviour
             if (this.transform.parent.name == "right 2")
             {
                 EnemyBoardRight2 = EnemyBoard.transform.GetChild(4).gameObject.GetComponent<EnemyZone>();
-                EnemyBoardRight2Card = EnemyBoardRight2.gameObject.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
+                EnemyBoardRight2Card = EnemyBoardRight2.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
 
                 if (EnemyBoardRight2Card.gameObject.tag != "WallCard")
                 {
@@ -206,7 +206,7 @@ public class DamageUpSpell : MonoBehaviour
     /// </summary>
     private void FixedUpdate()
     {
-        if (parent.transform.gameObject.transform.parent.gameObject.name == "player Baf")
+        if (parent.transform.parent.name == "player Baf")
         {
             if (this.transform.parent.name == "center" && PlayerBoardCenter.IsEmpty == true)
             {

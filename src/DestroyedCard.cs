@@ -23,7 +23,7 @@ public class DestroyedCard : MonoBehaviour
     {
         // The grandparent's name tells the sides apart: "player" uses the player slot components,
         // and anything else is treated as an enemy slot.
-        if (parent.transform.gameObject.transform.parent.gameObject.name == "player")
+        if (parent.transform.parent.name == "player")
         {
             if (cardDetails.hp <= 0)
             {

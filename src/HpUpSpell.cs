@@ -74,7 +74,7 @@ public class HpUpSpell : MonoBehaviour
         parent = transform.parent.gameObject; // Getting the parent card
         // Exact name match. If the grandparent is neither "player Baf" nor "enemy Baf", no zone is
         // looked up and no hp is added.
-        if (parent.transform.gameObject.transform.parent.gameObject.name == "player Baf") // Check if it's player or enemy
+        if (parent.transform.parent.name == "player Baf") // Check if it's player or enemy
         {   
             
             // GameObject.Find only returns an active object, so the board named "player" must be
@@ -118,38 +118,38 @@ public class HpUpSpell : MonoBehaviour
             }
         }
         // Repeat it for enemy board
-        if (parent.transform.gameObject.transform.parent.gameObject.name == "enemy Baf") 
+        if (parent.transform.parent.name == "enemy Baf") 
         {   
             // Same name-to-index mapping as the player side, using EnemyZone components.
             EnemyBoard = GameObject.Find("enemy");
             if (transform.parent.name == "center")
             {
                 EnemyBoardCenter = EnemyBoard.transform.GetChild(0).gameObject.GetComponent<EnemyZone>();
-                EnemyBoardCenterCard = EnemyBoardCenter.gameObject.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
+                EnemyBoardCenterCard = EnemyBoardCenter.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
                 EnemyBoardCenterCard.hp += 2;
             }
             if (transform.parent.name == "left 1")
             {
                 EnemyBoardLeft1 = EnemyBoard.transform.GetChild(1).gameObject.GetComponent<EnemyZone>();
-                EnemyBoardLeft1Card = EnemyBoardLeft1.gameObject.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
+                EnemyBoardLeft1Card = EnemyBoardLeft1.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
                 EnemyBoardLeft1Card.hp += 2;
             }
             if (transform.parent.name == "left 2")
             {
                 EnemyBoardLeft2 = EnemyBoard.transform.GetChild(2).gameObject.GetComponent<EnemyZone>();
-                EnemyBoardLeft2Card = EnemyBoardLeft2.gameObject.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
+                EnemyBoardLeft2Card = EnemyBoardLeft2.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
                 EnemyBoardLeft2Card.hp += 2;
             }
             if (transform.parent.name == "right 1")
             {
                 EnemyBoardRight1 = EnemyBoard.transform.GetChild(3).gameObject.GetComponent<EnemyZone>();
-                EnemyBoardRight1Card = EnemyBoardRight1.gameObject.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
+                EnemyBoardRight1Card = EnemyBoardRight1.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
                 EnemyBoardRight1Card.hp += 2;
             }
             if (transform.parent.name == "right 2")
             {
                 EnemyBoardRight2 = EnemyBoard.transform.GetChild(4).gameObject.GetComponent<EnemyZone>();
-                EnemyBoardRight2Card = EnemyBoardRight2.gameObject.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
+                EnemyBoardRight2Card = EnemyBoardRight2.transform.GetChild(0).gameObject.GetComponent<CardInfo>();
                 EnemyBoardRight2Card.hp += 2;
             }
         }
@@ -160,7 +160,7 @@ public class HpUpSpell : MonoBehaviour
     {
         // Before destroying empty card placing in place of card
         // Repeat it for all zones
-        if (parent.transform.gameObject.transform.parent.gameObject.name == "player Baf")
+        if (parent.transform.parent.name == "player Baf")
         {   
             // The name test must come first. Only the zone field matching this slot's name was set
             // in Start, and && stops the other null fields from being read.
