@@ -107,7 +107,7 @@ public class Fight : MonoBehaviour
     IEnumerator WaitOneSecond()
     {
         yield return new WaitForSeconds(1.0f);
-        StarFight();
+        StartFight();
 
         
     }
@@ -268,7 +268,7 @@ public class Fight : MonoBehaviour
 
     }
 
-    public void StarFight()
+    public void StartFight()
     {
         cameraAnim.Play("CameraShake");
         Ram.clip = RamSound;

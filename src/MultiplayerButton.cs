@@ -21,12 +21,12 @@ public class MultiplayerButton : MonoBehaviour
     {
         ComingSoon.SetActive(true);
        
-        StartCoroutine(stopComigSoon());
+        StartCoroutine(stopComingSoon());
 
 
     }
 
-    IEnumerator stopComigSoon()
+    IEnumerator stopComingSoon()
     {
         yield return new WaitForSeconds(3f);
         ComingSoon.SetActive(false);

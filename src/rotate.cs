@@ -5,9 +5,9 @@ public class rotate : MonoBehaviour
     public bool rot;
 
     /// <summary>
-    /// The target is 180 degrees about Y, whatever the field name says.
+    /// The target is 180 degrees about Y.
     /// </summary>
-    Quaternion Angle_90 = Quaternion.Euler(0f, 180.0f, 0f);
+    Quaternion Angle_180 = Quaternion.Euler(0f, 180.0f, 0f);
 
     public Quaternion currentAngle;
     public float speed = 0.1f;
@@ -30,7 +30,7 @@ public class rotate : MonoBehaviour
         {
             // Slerp moves a fixed fraction toward the target each step, easing in. rot is never
             // reset.
-            transform.rotation = Quaternion.Slerp(transform.rotation, Angle_90, speed);
+            transform.rotation = Quaternion.Slerp(transform.rotation, Angle_180, speed);
         }
     }
 }
