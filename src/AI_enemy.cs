@@ -272,65 +272,65 @@ public class AI_enemy : MonoBehaviour
     {
         for (int i = 0; i < 4; i++)
         {
-            int a = Random.Range(0, 101);
+            int randomNumber = Random.Range(0, 101);
 
             // Rolls 50 and 99 are checked first, so they give the rarest card (index 3) instead of
             // index 0 or 2. That is 2/101.
-            if (a == 50 || a == 99)
+            if (randomNumber == 50 || randomNumber == 99)
             {
-                a = 3;
+                randomNumber = 3;
             }
             else
             {
                 // What is left: 0..85 minus 50 gives index 0 (85/101), 86..95 gives index 1
                 // (10/101), and 96..100 minus 99 gives index 2 (4/101).
-                if (a <= 85)
+                if (randomNumber <= 85)
                 {
-                    a = 0;
+                    randomNumber = 0;
                 }
 
-                if (a > 85 && a <= 95)
+                if (randomNumber > 85 && randomNumber <= 95)
                 {
-                    a = 1;
+                    randomNumber = 1;
                 }
 
-                if (a > 95)
+                if (randomNumber > 95)
                 {
-                    a = 2;
+                    randomNumber = 2;
                 }
             }
 
             if (ClassName == "Magic")
             {
-                CharacterCards[i] = Magic[a];
+                CharacterCards[i] = Magic[randomNumber];
             }
 
             if (ClassName == "Alliance")
             {
-                CharacterCards[i] = Alliance[a];
+                CharacterCards[i] = Alliance[randomNumber];
             }
 
             if (ClassName == "Undead")
             {
-                CharacterCards[i] = Undead[a];
+                CharacterCards[i] = Undead[randomNumber];
             }
         }
 
         for (int i = 0; i < 2; i++)
         {
-            int a = Random.Range(0, 101);
+            int randomNumber = Random.Range(0, 101);
 
             // 0..49 gives the first spell (50/101) and 50..100 gives the second (51/101).
-            if (a < 50)
+            if (randomNumber < 50)
             {
-                a = 0;
+                randomNumber = 0;
             }
             else
             {
-                a = 1;
+                randomNumber = 1;
             }
 
-            SpellCards[i] = Spells[a];
+            SpellCards[i] = Spells[randomNumber];
         }
     }
 
@@ -340,61 +340,61 @@ public class AI_enemy : MonoBehaviour
     /// </summary>
     private int RandomCharacterCard()
     {
-        int a = Random.Range(0, 101);
+        int randomNumber = Random.Range(0, 101);
 
-        if (a == 50 || a == 99)
+        if (randomNumber == 50 || randomNumber == 99)
         {
-            a = 3;
+            randomNumber = 3;
         }
         else
         {
-            if (a <= 85)
+            if (randomNumber <= 85)
             {
-                a = 0;
+                randomNumber = 0;
             }
 
-            if (a > 85 && a <= 95)
+            if (randomNumber > 85 && randomNumber <= 95)
             {
-                a = 1;
+                randomNumber = 1;
             }
 
-            if (a > 95)
+            if (randomNumber > 95)
             {
-                a = 2;
+                randomNumber = 2;
             }
         }
 
-        return a;
+        return randomNumber;
     }
 
     private int RandomSpellCard()
     {
-        int a = Random.Range(0, 101);
+        int randomNumber = Random.Range(0, 101);
 
-        if (a < 50)
+        if (randomNumber < 50)
         {
-            a = 0;
+            randomNumber = 0;
         }
         else
         {
-            a = 1;
+            randomNumber = 1;
         }
 
-        return a;
+        return randomNumber;
     }
 
     private int RandomNumberFrom_0_To_100_ForTwoValue()
     {
-        int a = Random.Range(0, 101);
-        if (a <= 50)
+        int randomNumber = Random.Range(0, 101);
+        if (randomNumber <= 50)
         {
-            a = 1;
+            randomNumber = 1;
         }
         else
         {
-            a = 2;
+            randomNumber = 2;
         }
-        return a;
+        return randomNumber;
     }
 
     /// <summary>
