@@ -71,7 +71,7 @@ public class HpUpSpell : MonoBehaviour
     {
         // The buff slot this spell sits in. That slot's own parent decides the side, and the
         // slot's name decides the zone.
-        parent = transform.parent.gameObject; // Getting the parent card
+        parent = transform.parent.gameObject; // Getting the parent slot
         // Exact name match. If the grandparent is neither "player Baf" nor "enemy Baf", no zone is
         // looked up and no hp is added.
         if (parent.transform.parent.name == "player Baf") // Check if it's player or enemy
@@ -173,7 +173,7 @@ public class HpUpSpell : MonoBehaviour
                 parent.GetComponent<DropZone3D_ForBaf>().IsEmpty = true;
                 // Destroy takes effect at the end of the frame, so later checks in this step still
                 // run on this object; disabled, it gets no later fixed step in this frame.
-                Destroy(gameObject); // And destorying this bafuf card
+                Destroy(gameObject); // And destroying this buff card
                 enabled = false;
             }
             if (transform.parent.name == "left 1" && PlayerBoardLeft1.IsEmpty)
